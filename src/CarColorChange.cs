@@ -17,7 +17,7 @@ public class CarColorChange : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        carIndex = PlayerPrefs.GetInt("Car");
+        carIndex = PlayerPrefs.GetInt("SelectedCar");
         playerCar = GameObject.FindGameObjectWithTag("PlayerCar");
 
         // .material makes a per-renderer instance, and texIndex must be within textures; buttons

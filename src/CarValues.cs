@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Places the "COM" tagged object at a per-car saved height, picked by the saved "Car" index 0 to
-/// 3.
+/// Places the "COM" tagged object at a per-car saved height, picked by the saved "SelectedCar" index 0
+/// to 3.
 /// </summary>
 public class CarValues : MonoBehaviour {
 	public GameObject COM;
@@ -30,16 +30,16 @@ public class CarValues : MonoBehaviour {
 		// Looked up every frame; an object tagged "COM" has to exist or the position writes fail.
 		COM = GameObject.FindGameObjectWithTag ("COM");
 
-		if(PlayerPrefs.GetInt("Car")==0){
+		if(PlayerPrefs.GetInt("SelectedCar")==0){
 			COM.transform.localPosition = new Vector3(0,COM01,0);
 		}
-		if(PlayerPrefs.GetInt("Car")==1){
+		if(PlayerPrefs.GetInt("SelectedCar")==1){
 			COM.transform.localPosition = new Vector3(0,COM02,0);
 		}
-		if(PlayerPrefs.GetInt("Car")==2){
+		if(PlayerPrefs.GetInt("SelectedCar")==2){
 			COM.transform.localPosition = new Vector3(0,COM03,0);
 		}
-		if(PlayerPrefs.GetInt("Car")==3){
+		if(PlayerPrefs.GetInt("SelectedCar")==3){
 			COM.transform.localPosition = new Vector3(0,COM04,0);
 		}
 	}

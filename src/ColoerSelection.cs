@@ -56,7 +56,7 @@ public class ColoerSelection : MonoBehaviour {
 		// showroom.
 		totalCoins = PlayerPrefs.GetInt ("totalScore");
 
-		CarID = PlayerPrefs.GetInt ("Car");
+		CarID = PlayerPrefs.GetInt ("SelectedCar");
 		if(CarID==0){
 			Instantiate(car01, carPoint.transform.position,carPoint.transform.rotation);
 		}

@@ -25,7 +25,7 @@ public class MainMenuManager : MonoBehaviour {
 
 		this.MainMenu.SetActive (false);
 
-		CarID = PlayerPrefs.GetInt("Car");
+		CarID = PlayerPrefs.GetInt("SelectedCar");
 		if(CarID==0){
 			Instantiate(car01, this.transform.position,this.transform.rotation);
 		}
