@@ -52,9 +52,9 @@ public class ColoerSelection : MonoBehaviour {
 	// Use this for initialization
 	void  Start () {
 
-		// Coins live in "totalScore" as an int, separate from the float TotalMoney used by the
-		// showroom.
-		totalCoins = PlayerPrefs.GetInt ("totalScore");
+		// Coins are the cash the player earns and spends everywhere, the float "TotalMoney", held here
+		// as an int.
+		totalCoins = (int)PlayerPrefs.GetFloat ("TotalMoney");
 
 		CarID = PlayerPrefs.GetInt ("SelectedCar");
 		if(CarID==0){
@@ -98,7 +98,7 @@ public class ColoerSelection : MonoBehaviour {
 
 		// Coins are written back every frame, so upgrade deductions persist without an explicit
 		// save.
-		PlayerPrefs.SetInt("totalScore", totalCoins);
+		PlayerPrefs.SetFloat("TotalMoney", totalCoins);
 
 
 
