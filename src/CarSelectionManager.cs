@@ -371,9 +371,9 @@ public class CarSelectionManager : MonoBehaviour {
 			}
 
 
-			if (UPIndex == 1 && curSpeed < objects [activeObjectIdx].GetComponent<CarRotation> ().speedVal) {
+			if (UPIndex == 1 && curSpeed < objects [activeObjectIdx].GetComponent<CarRotation> ().maxsSeedVal) {
 
-				// Speed rises 5 per purchase while below the car's speedVal.
+				// Speed rises 5 per purchase while below the car's maxsSeedVal.
 				curSpeed += 5;
 
 				PlayerPrefs.SetFloat (car + activeObjectIdx + speed, curSpeed);
@@ -383,7 +383,7 @@ public class CarSelectionManager : MonoBehaviour {
 
 			if (UPIndex == 2 && curSteer < objects [activeObjectIdx].GetComponent<CarRotation> ().maxSteerVal) {
 
-				curEngine += 500f;
+				curSteer += 5;
 
 				PlayerPrefs.SetFloat (car + activeObjectIdx + steer, curSteer);
 				totalMoney = totalMoney - 60;
@@ -391,7 +391,7 @@ public class CarSelectionManager : MonoBehaviour {
 			}
 			if (UPIndex == 3 && curBrakes < objects [activeObjectIdx].GetComponent<CarRotation> ().maxBrakeVal) {
 				
-				curEngine += 500f;
+				curBrakes += 500f;
 
 				PlayerPrefs.SetFloat (car + activeObjectIdx + brakes, curBrakes);
 				totalMoney = totalMoney - 60;
