@@ -76,8 +76,8 @@ public class GameplayManager : MonoBehaviour
     public float score;
     public Text scoreText;
     /// <summary>
-    /// Counts down from zero while not loading, so it is always zero or negative; the cash formula
-    /// in MissionComplete relies on that sign.
+    /// Counts up from zero while not loading: the seconds the level has taken, which the cash formula
+    /// in MissionComplete takes off the payout.
     /// </summary>
     float levelTimeElapsed;
     bool scoreCounted;
@@ -232,7 +232,7 @@ public class GameplayManager : MonoBehaviour
             // division is used because collisionCounter is a float.
             CImage.fillAmount = collisionCounter / 5;
 
-            levelTimeElapsed -= Time.deltaTime;
+            levelTimeElapsed += Time.deltaTime;
             canvasGO.GetComponent<Canvas>().enabled = true;
 
             if (isMissionFailed)
@@ -466,9 +466,8 @@ public class GameplayManager : MonoBehaviour
         if (!scoreCounted)
         {
             int roundOff = 0;
-            // levelTimeElapsed is zero or negative, so the payout is at least 500. For example,
-            // after 20 s it is -20 and the payout is 500 - (-20) = 520, so slower finishes pay
-            // more. The cast truncates toward zero.
+            // levelTimeElapsed is the seconds taken, so faster finishes pay more. For example,
+            // after 20 s the payout is 500 - 20 = 480. The cast truncates toward zero.
             roundOff = (int)(500 - levelTimeElapsed);
             score = roundOff;
             scoreText.text = "CASH EARNED : $ " + score.ToString();
