@@ -445,6 +445,7 @@ public class GameplayManager : MonoBehaviour
             playerCars[carIndex].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
             pickCam.SetActive(true);
             mainCam.SetActive(false);
+            StartCoroutine(pick());
         }
     }
     public IEnumerator pick()
