@@ -103,10 +103,6 @@ public class ModeSelection : MonoBehaviour {
 		}
 
 
-		// The career loading screen only counts down and opens level selection when "Level08" is
-		// 1; otherwise it stays up.
-		if (PlayerPrefs.GetInt ("Level08") == 1) 
-		{
 
 			if (this.loading == true) 
 			{
@@ -120,7 +116,6 @@ public class ModeSelection : MonoBehaviour {
 				}
 
 			}
-		}
 
 
 
@@ -133,7 +128,7 @@ public class ModeSelection : MonoBehaviour {
 		this.loading = true;
 	}
 	public void FreeMode () {
-		Application.LoadLevel ("FreeRoam");
+		Application.LoadLevel ("Free Roam");
 	}
 
 	
