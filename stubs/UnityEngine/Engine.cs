@@ -34,6 +34,8 @@ namespace UnityEngine
             quit = false;
             Time.timeScale = 1;
             AudioListener.pause = false;
+            PlayerPrefs.Flush();
+            PlayerPrefs.loadedFrom = null;
         }
 
         internal static void Request(int index)
@@ -130,7 +132,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         internal static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "busgame", "playerprefs.txt");
-        static string loadedFrom;
+        internal static string loadedFrom;
         static bool dirty;
         static readonly Dictionary<string, object> data = new Dictionary<string, object>();
 
