@@ -45,11 +45,7 @@ namespace UnityEngine
         public float radius = 0.5f;
     }
 
-    public class Collision
-    {
-        public Collider collider;
-        public GameObject gameObject => collider.gameObject;
-    }
+    public class Collision { public Collider collider; }
 
     public class Texture : Object { public Texture(string name) { this.name = name; } }
     public class Sprite : Object { public Sprite(string name) { this.name = name; } }

@@ -234,7 +234,6 @@ namespace UnityEngine
         }
 
         public Transform root => parent == null ? this : parent.root;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         // Keeps the world position and rotation, as Unity's SetParent does by default.
