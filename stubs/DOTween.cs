@@ -13,7 +13,7 @@ namespace DG.Tweening
     {
         internal Transform target;
         internal Vector3[] points;
-        internal float duration, elapsed;
+        internal float duration, elapsed, length;
         internal int reached;
         TweenCallback<int> onWaypoint;
 
@@ -24,8 +24,6 @@ namespace DG.Tweening
         {
             if (target == null) return false;
             elapsed += dt;
-            float length = 0;
-            for (int i = 1; i < points.Length; i++) length += Vector3.Distance(points[i - 1], points[i]);
             float left = duration <= 0 || elapsed >= duration ? length : length * elapsed / duration;
             var pos = points[0];
             int passed = 0;
@@ -71,6 +69,7 @@ namespace DG.Tweening
             points[0] = target.position;
             path.CopyTo(points, 1);
             var tween = new Tween { target = target, points = points, duration = duration };
+            for (int i = 1; i < points.Length; i++) tween.length += Vector3.Distance(points[i - 1], points[i]);
             DOTweenRunner.Add(tween);
             return tween;
         }
