@@ -6,16 +6,12 @@ public class FreeRoamTests
 {
     const string FreeRoam = "\nclick Select\nwait 0.6\nclick FreeMode\nwait 0.6";
 
-    // Buys the bus at that showroom index (prices 1000, 2000, 3000) and drives it in Free Roam.
-    static void ChooseAndRoam(int index) =>
-        Play(Showroom + "\n" + Repeat("click ViewAd", 2 * index) + "\n" + Repeat("click NextBus", index) + "\nclick Purchase" + FreeRoam);
-
     [Theory]
     [InlineData(2)]
     [InlineData(3)]
     public void TheChosenBusAndItsCameraAreSwitchedOn(int index)
     {
-        ChooseAndRoam(index);
+        Play(Choose(index) + "\nclick FreeMode\nwait 0.6");
         Assert.Equal("Free Roam", Scene);
         Assert.True(Shown("Bus " + (index + 1)) && Shown("Bus " + (index + 1) + " Camera"));
         Assert.False(Shown("Bus 1"));
@@ -24,8 +20,7 @@ public class FreeRoamTests
     [Fact]
     public void TheCentreOfMassFollowsTheChosenBusSuspension()
     {
-        Play(Showroom + "\n" + Repeat("click ViewAd", 6) + "\nclick NextBus\nclick NextBus\nclick Purchase\nclick Select\nwait 0.6"
-            + "\nload Garage\nwait 0.1\nclick SuspensionUpgrade\nload Free Roam\nwait 0.1");
+        Play(Choose(2, spareAds: 2) + "\nload Garage\nwait 0.1\nclick SuspensionUpgrade\nload Free Roam\nwait 0.1");
         Assert.Equal(0.1f, PlayerPrefs.GetFloat("COM03"), 3);
         Assert.Equal(0.1f, GameObject.Find("COM").transform.localPosition.y, 3);
     }

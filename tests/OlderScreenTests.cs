@@ -76,8 +76,7 @@ public class OlderScreenTests
     [Fact]
     public void ClassicMenuShowsItsLoadingScreenThenTheMenuWithTheSelectedBus()
     {
-        Play(Showroom + "\n" + Repeat("click ViewAd", 4) + "\nclick NextBus\nclick NextBus\nclick Purchase\nclick Select\nwait 0.6"
-            + "\nload Classic Menu\nwait 7.9");
+        Play(Choose(2) + "\nload Classic Menu\nwait 7.9");
         Assert.True(Shown("Loading Screen") && Shown("Bus 3(Clone)"));
         Assert.False(Shown("Menu"));
         Type("wait 0.2");

@@ -34,6 +34,10 @@ static class Player
         return output.ToString().Substring(start);
     }
 
+    // Earns the price of the showroom bus at that index (1000 a step) and spare 500s, buys and selects it.
+    public static string Choose(int index, int spareAds = 0) => Showroom + "\n" + Repeat("click ViewAd", 2 * index + spareAds) + "\n"
+        + Repeat("click NextBus", index) + "\nclick Purchase\nclick Select\nwait 0.6";
+
     public static string Repeat(string command, int times) => string.Join("\n", Enumerable.Repeat(command, times));
     public static bool Shown(string name) => GameObject.Find(name) != null;
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
