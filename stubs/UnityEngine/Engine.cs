@@ -131,7 +131,7 @@ namespace UnityEngine
     // Saved values, kept in a file (one "key<TAB>type<TAB>value" a line) so they survive a restart.
     public static class PlayerPrefs
     {
-        internal static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "busgame", "playerprefs.txt");
+        internal static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "busgame", "playerprefs.txt");
         internal static string loadedFrom;
         static bool dirty;
         static readonly Dictionary<string, object> data = new Dictionary<string, object>();
