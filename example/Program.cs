@@ -75,9 +75,13 @@ public static class Game
         }
     }
 
-    // A button press: the first active behaviour in the scene with that public method.
+    // A button press: the first active behaviour in the scene with that public method, but none
+    // when the method's button objects are all hidden.
     static void Click(string method)
     {
+        Scenes.buttons.RemoveAll(t => t.button == null);
+        var tied = Scenes.buttons.Where(t => t.method == method).ToArray();
+        if (tied.Length > 0 && !tied.Any(t => t.button.activeInHierarchy)) { Engine.Out.WriteLine("The " + method + " button is not shown"); return; }
         foreach (var b in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToArray())
         {
             var m = b.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance);

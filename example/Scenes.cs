@@ -1,11 +1,15 @@
 // The game's scenes in build order, built in code: the objects each .unity scene would hold, with the
 // fields the editor would set. Art is blank, named placeholders.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static class Scenes
 {
+    // Each button object a script shows or hides, with the method its press calls.
+    public static readonly List<(GameObject button, string method)> buttons = new List<(GameObject, string)>();
+
     public static void Register()
     {
         Engine.scenes.Add(("mainMenu", MainMenu));
@@ -26,6 +30,12 @@ public static class Scenes
         go.transform.SetParent(parent?.transform);
         go.transform.localPosition = new Vector3(x, y, z);
         go.SetActive(active);
+        return go;
+    }
+
+    static GameObject Button(string method, GameObject go)
+    {
+        buttons.Add((go, method));
         return go;
     }
 
@@ -61,16 +71,16 @@ public static class Scenes
         var menu = Go("Menu").AddComponent<mainMenu>();
         menu.loadingTimer = 3;
         menu.loadingPanel = Add<Animator>("Loading Panel").gameObject;
-        menu.ArrowBtn = Go("Arrow Button", active: false);
-        menu.TiltBtn = Go("Tilt Button", active: false);
-        menu.SteeringBtn = Go("Steering Button", active: false);
+        menu.ArrowBtn = Button("ArrowControl", Go("Arrow Button", active: false));
+        menu.TiltBtn = Button("tileControl", Go("Tilt Button", active: false));
+        menu.SteeringBtn = Button("SteerringControl", Go("Steering Button", active: false));
         menu.Soundobject = Go("Settings", active: false);
         menu.soundOn = Go("Sound On Icon", active: false);
         menu.soundOff = Go("Sound Off Icon");
         menu.instantiationPoint = Go("Instantiation Point", z: 5).transform;
         var prefabs = Go("Prefabs", active: false);
         menu.selectedCars = Enumerable.Range(1, 4).Select(n => Go("Bus " + n, prefabs)).ToArray();
-        menu.removeAdsBox = Go("Remove Ads Box");
+        menu.removeAdsBox = Button("ShowRemoveAds", Go("Remove Ads Box"));
         menu.removeAdsPrompt = Add<Animator>("Remove Ads Prompt");
         menu.removeAdsPrompt.gameObject.AddComponent<CanvasGroup>().interactable = false;
         menu.notEnoughCash = Add<Animator>("Not Enough Cash");
@@ -108,8 +118,8 @@ public static class Scenes
         var selection = m.carSelectionPanel = Go("Car Selection Panel");
         var upgrade = m.carUpgradePanel = Go("Car Upgrade Panel", active: false);
         m.locked = Go("Locked", selection, false);
-        m.nextBtn = Go("Select Button", selection);
-        m.purchaseBtn = Go("Purchase Button", selection, false);
+        m.nextBtn = Button("Select", Go("Select Button", selection));
+        m.purchaseBtn = Button("Purchase", Go("Purchase Button", selection, false));
         m.upgradeBtn = Go("Upgrade Button", selection);
         m.purchasePrice = Add<Text>("Price", selection);
         m.engineBar = Add<Image>("Engine Bar", selection);
@@ -258,8 +268,8 @@ public static class Scenes
         garage.suspension = Go("Suspension Panel");
         garage.engine = Go("Engine Panel", active: false);
         garage.vinayals = Go("Vinyls Panel", active: false);
-        garage.suspensionUpgrade = Go("Suspension Upgrade Button", garage.suspension);
-        garage.engineUpgrade = Go("Engine Upgrade Button", garage.engine);
+        garage.suspensionUpgrade = Button("SuspensionUpgrade", Go("Suspension Upgrade Button", garage.suspension));
+        garage.engineUpgrade = Button("EngineUpgrade", Go("Engine Upgrade Button", garage.engine));
         garage.COMupgrade = Add<Image>("Suspension Bar", garage.suspension);
         garage.engUp = Add<Image>("Engine Bar", garage.engine);
         garage.totalCoinsText = Add<Text>("Coins");
@@ -269,8 +279,8 @@ public static class Scenes
     {
         var modes = Go("Mode Selection").AddComponent<ModeSelection>();
         modes.modeSelection = Go("Mode Panel");
-        modes.levelSelection = Go("Level Panel");
+        modes.levelSelection = Go("Level Panel", active: false);
         modes.loadingScreen = Go("Loading Screen", active: false);
-        for (int n = 1; n <= 10; n++) Set(modes, "level" + n.ToString("00"), Go("Level " + n.ToString("00"), modes.levelSelection));
+        for (int n = 1; n <= 10; n++) Set(modes, "level" + n.ToString("00"), Button("Level" + n.ToString("00"), Go("Level " + n.ToString("00"), modes.levelSelection)));
     }
 }

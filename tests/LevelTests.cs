@@ -13,7 +13,7 @@ public class LevelTests
     [Fact]
     public void TheChosenBusDrivesWithTheSavedSchemeAfterLoading()
     {
-        Play(Menu + "\nclick SteerringControl\nclick PlayButton\nwait 0.6\n" + Repeat("click ViewAd", 2)
+        Play(Menu + "\nclick ControllerOptions\nclick SteerringControl\nclick PlayButton\nwait 0.6\n" + Repeat("click ViewAd", 2)
             + "\nclick NextBus\nclick Purchase\nclick Select\nwait 0.6\nclick careerMode\nwait 0.6\nclick Level01\nwait 0.6\nwait 2.5");
         Assert.Null(Trigger("loadingScreenPanel"));
         Type("wait 0.6");

@@ -49,7 +49,7 @@ public class MenuTests
     [Fact]
     public void ControlSchemeIsSavedAndHighlightedWhenSettingsOpen()
     {
-        Play(Menu + "\nclick tileControl\nclick ControllerOptions");
+        Play(Menu + "\nclick ControllerOptions\nclick tileControl\nclick OkaySettings\nclick ControllerOptions");
         Assert.Equal(1, PlayerPrefs.GetInt("ControllerType"));
         Assert.Equal(1.05f, GameObject.Find("Tilt Button").transform.localScale.x);
         Assert.Equal(0.85f, GameObject.Find("Arrow Button").transform.localScale.x);

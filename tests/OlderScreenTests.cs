@@ -94,6 +94,8 @@ public class OlderScreenTests
         Play(Menu + "\nload Classic Mode Selection\nclick CareerMode\nwait 8.1");
         Assert.True(Shown("Level Panel") && Shown("Level 01"));
         Assert.False(Shown("Loading Screen") || Shown("Level 02"));
+        Type("click Level02\nwait 0.1");
+        Assert.Equal("Classic Mode Selection", Scene);
         Type("click Level01\nwait 3.5\n" + Player.Pickup + "\n" + Player.Dropoff + "\nload Classic Mode Selection\nclick CareerMode\nwait 8.1");
         Assert.True(Shown("Level 02"));
         Assert.False(Shown("Level 03"));

@@ -95,12 +95,15 @@ public class ShowroomTests
     [Fact]
     public void SelectSavesTheBusAndOpensModeSelectionBackReturnsAndRRelocks()
     {
+        Play(Choose(1));
+        Assert.Equal(1, PlayerPrefs.GetInt("SelectedCar"));
+        Assert.Equal("modeSelection", Scene);
         Play(Showroom + "\n" + Repeat("click ViewAd", 2) + "\nclick NextBus\nclick Purchase\nkey R");
         Assert.Equal(0, PlayerPrefs.GetInt("Car1"));
         Assert.Equal(0, PlayerPrefs.GetInt("First"));
         Type("click Select\nwait 0.6");
-        Assert.Equal(1, PlayerPrefs.GetInt("SelectedCar"));
-        Assert.Equal("modeSelection", Scene);
+        Assert.Equal(0, PlayerPrefs.GetInt("SelectedCar"));
+        Assert.Equal("CarSelection", Scene);
         Play(Showroom + "\nclick BackToMain\nwait 0.6");
         Assert.Equal("mainMenu", Scene);
     }
