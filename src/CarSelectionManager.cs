@@ -96,7 +96,13 @@ public class CarSelectionManager : MonoBehaviour {
 
 		// Removes the native banner named "Ad_Loading" when the showroom opens.
 		Admob.Instance ().removeNativeBanner ("Ad_Loading");
+		Admob.Instance ().rewardedVideoEventHandler += AdmobRewarded;
 
+	}
+
+	void OnDestroy()
+	{
+		Admob.Instance ().rewardedVideoEventHandler -= AdmobRewarded;
 	}
 	
 	void Update(){
@@ -400,6 +406,7 @@ public class CarSelectionManager : MonoBehaviour {
 		} 
 		else {
 			cashError.SetActive (true);
+			StartCoroutine (CashErrorDisabler ());
 		}
 	}
 
@@ -440,7 +447,8 @@ public class CarSelectionManager : MonoBehaviour {
 		} else if (HZIncentivizedAd.IsAvailable ()) { // if unity ad not available, show heyzap
 			
 			// Heyzap reports state through this listener, which shows the ad on the first
-			// "available" only, because heyzaponce is never reset here.
+			// "available" after each request.
+			heyzaponce = false;
 			HZIncentivizedAd.AdDisplayListener listener = delegate(string state, string tag) {
 				
 				if( state.Equals("available") && heyzaponce == false)
@@ -468,9 +476,8 @@ public class CarSelectionManager : MonoBehaviour {
 
 		} else if (Admob.Instance ().isRewardedVideoReady ()) { // if heyzap ad not available, show admob
 			
+			// Cash follows in AdmobRewarded, once AdMob reports the reward.
 			Admob.Instance ().showRewardedVideo ();
-			AddCash ();
-			SoundManager.instance.cheers.Play();
 		
 		} else {
 
@@ -481,6 +488,13 @@ public class CarSelectionManager : MonoBehaviour {
 
 		// A Heyzap fetch is requested on every call so an ad may be ready for the next attempt.
 		HZIncentivizedAd.Fetch ();
+	}
+
+	private void AdmobRewarded(string eventName, string msg) {
+		if (eventName == "onRewarded") {
+			AddCash ();
+			SoundManager.instance.cheers.Play();
+		}
 	}
 
 	private void AdCallbackhanler(ShowResult result) {

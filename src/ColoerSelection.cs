@@ -124,9 +124,11 @@ public class ColoerSelection : MonoBehaviour {
 		playerCar = GameObject.FindGameObjectWithTag ("PlayerCar");
 
 		// The chosen texture is applied and saved as "CarColor" every frame, so the last pick is
-		// what later scenes read.
-		playerCar.GetComponentInChildren<Renderer> ().material.mainTexture = textures [texIndex];
-		PlayerPrefs.SetInt ("CarColor", texIndex);
+		// what later scenes read. Car 1 owns no texture block and keeps its own paint.
+		if(CarID != 1){
+			playerCar.GetComponentInChildren<Renderer> ().material.mainTexture = textures [texIndex];
+			PlayerPrefs.SetInt ("CarColor", texIndex);
+		}
 
 		COM01 = PlayerPrefs.GetFloat ("COM01");
 		COM02 = PlayerPrefs.GetFloat ("COM02");

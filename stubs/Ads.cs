@@ -29,8 +29,11 @@ namespace admob
     public enum AdSize { Banner, IABBanner, MediumRectangle }
     public enum AdPosition { TOP_CENTER, TOP_LEFT, MIDDLE_LEFT, BOTTOM_CENTER }
 
+    public delegate void AdmobEventHandler(string eventName, string msg);
+
     public class Admob
     {
+        public event AdmobEventHandler rewardedVideoEventHandler;
         internal static Admob instance;
         bool initialized, interstitialLoaded;
         readonly HashSet<string> banners = new HashSet<string>();
@@ -66,7 +69,9 @@ namespace admob
 
         public void showRewardedVideo()
         {
-            if (initialized) AdNetworks.Show("AdMob rewarded video");
+            if (!initialized) return;
+            AdNetworks.Show("AdMob rewarded video");
+            rewardedVideoEventHandler?.Invoke("onRewarded", "");
         }
     }
 }

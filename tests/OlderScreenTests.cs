@@ -18,6 +18,8 @@ public class OlderScreenTests
         Assert.Equal("Paint 7", Paint);
         Type("click TexThree\nwait 0.1");
         Assert.Equal("Paint 9", Paint);
+        Play(Choose(1) + "\nload Garage\nwait 0.1");
+        Assert.Null(GameObject.FindGameObjectWithTag("PlayerCar").GetComponentInChildren<Renderer>().material.mainTexture);
     }
 
     [Fact]

@@ -81,6 +81,10 @@ public class ShowroomTests
         Assert.Contains("Ad: Unity Ads rewarded video (rewardedVideo)", output);
         Assert.Equal(500f, PlayerPrefs.GetFloat("TotalMoney"));
         Assert.Equal("Hide Ads Remove", Trigger("Add Cash Prompt"));
+        // Unity Ads has no video: Heyzap and AdMob take turns, and each pays every time.
+        UnityEngine.Advertisements.Advertisement.initialized = false;
+        Type(Repeat("click ViewAd", 4));
+        Assert.Equal(2500f, PlayerPrefs.GetFloat("TotalMoney"));
     }
 
     [Fact]

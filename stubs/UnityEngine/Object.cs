@@ -88,7 +88,7 @@ namespace UnityEngine
             foreach (var child in transform.children.ToArray()) child.gameObject.DestroyTree();
             transform.parent?.children.Remove(transform);
             destroyed = true;
-            foreach (var c in components) c.destroyed = true;
+            foreach (var c in components) { c.destroyed = true; (c as MonoBehaviour)?.Send("OnDestroy"); }
             Engine.objects.Remove(this);
         }
 
