@@ -233,7 +233,8 @@ public class GameplayManager : MonoBehaviour
             CImage.fillAmount = collisionCounter / 5;
 
             levelTimeElapsed += Time.deltaTime;
-            canvasGO.GetComponent<Canvas>().enabled = true;
+            // Left hidden while the action camera plays the completion sequence.
+            canvasGO.GetComponent<Canvas>().enabled = !actionCam.activeSelf || isMissionComplete;
 
             if (isMissionFailed)
             {
@@ -579,7 +580,8 @@ public class GameplayManager : MonoBehaviour
     IEnumerator DisablePause()
     {
         yield return new WaitForSecondsRealtime(0.5f);
-        pausePanel.SetActive(false);
+        if (!isPause)
+            pausePanel.SetActive(false);
     }
     public void RestartGame()
     {

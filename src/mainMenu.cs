@@ -300,7 +300,7 @@ public class mainMenu : MonoBehaviour {
             }
 
             // The remove-ads box is hidden while settings are open so it cannot sit on top of the
-            // panel; OkaySettings brings it back.
+            // panel; closing the settings, here or with OkaySettings, brings it back.
             if (PlayerPrefs.GetInt("Ads Off") == 0)
             {
                 removeAdsBox.SetActive(false);
@@ -316,6 +316,12 @@ public class mainMenu : MonoBehaviour {
             ArrowBtn.SetActive(false);
             TiltBtn.SetActive(false);
             Soundobject.SetActive(false);
+            if (PlayerPrefs.GetInt("Ads Off") == 0)
+            {
+                removeAdsBox.SetActive(true);
+                removeAdsPrompt.gameObject.SetActive(true);
+            }
+            fadeBG.SetTrigger("Fade Out");
         }
 
     }
