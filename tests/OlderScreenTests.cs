@@ -5,7 +5,7 @@ using static Player;
 
 public class OlderScreenTests
 {
-    static string Paint => GameObject.FindGameObjectWithTag("PlayerCar").GetComponentInChildren<Renderer>().material.mainTexture.name;
+    static string Paint => GameObject.FindGameObjectWithTag("PlayerCar").GetComponentInChildren<Renderer>().material.mainTexture?.name;
 
     [Fact]
     public void GaragePaintsEachBusFromItsOwnTextureBlock()
@@ -19,7 +19,7 @@ public class OlderScreenTests
         Type("click TexThree\nwait 0.1");
         Assert.Equal("Paint 9", Paint);
         Play(Choose(1) + "\nload Garage\nwait 0.1");
-        Assert.Null(GameObject.FindGameObjectWithTag("PlayerCar").GetComponentInChildren<Renderer>().material.mainTexture);
+        Assert.Null(Paint);
     }
 
     [Fact]
