@@ -111,9 +111,9 @@ public class CameraAnimations : MonoBehaviour {
 	void Start () {
 	}
 	
-	void UpdateTime(int a)
+	void UpdateTime(int waypointIndex)
 	{
-		if(a == 11)
+		if(waypointIndex == 11)
 		{
 		}
 	}

@@ -438,7 +438,7 @@ public class CarSelectionManager : MonoBehaviour {
 		
 		// initial ad: unity ads
 		ShowOptions opt = new ShowOptions ();
-		opt.resultCallback = AdCallbackhanler;
+		opt.resultCallback = AdCallbackHandler;
 
 		if (Advertisement.IsReady (zone)) {
 
@@ -497,7 +497,7 @@ public class CarSelectionManager : MonoBehaviour {
 		}
 	}
 
-	private void AdCallbackhanler(ShowResult result) {
+	private void AdCallbackHandler(ShowResult result) {
 		switch (result) {
 			// Only a finished Unity ad pays out; a skipped ad gives nothing and shows no message.
 			case ShowResult.Finished:
