@@ -99,7 +99,7 @@ public class GameplayManager : MonoBehaviour
         {
             instance = this;
         }
-        canShowAdOnCondition = true; ;
+        canShowAdOnCondition = true;
         _isReached = false;
         isLoading = true;
         loadingPanel.SetActive(true);
@@ -360,8 +360,8 @@ public class GameplayManager : MonoBehaviour
         admob.Admob.Instance().loadInterstitial();
         // Rotates ad networks by a shared enum on SoundManager, so complete and pause share one
         // rotation. Each branch also runs when the enum says it is that network's turn, even if no
-        // ad is ready. A default enum value falls into the first branch.
-        if (Advertisement.IsReady() || SoundManager.instance.CompletePauseEnum == default(CompletePauseEnum))
+        // ad is ready; SoundManager starts on Unity's turn.
+        if (Advertisement.IsReady() || SoundManager.instance.CompletePauseEnum == CompletePauseEnum.Unity)
         {
             SoundManager.instance.CompletePauseEnum = CompletePauseEnum.Hayzap;
             Advertisement.Show();
@@ -384,7 +384,7 @@ public class GameplayManager : MonoBehaviour
     {
         admob.Admob.Instance().loadInterstitial();
 
-        if (Advertisement.IsReady() || SoundManager.instance.CompletePauseEnum == default(CompletePauseEnum))
+        if (Advertisement.IsReady() || SoundManager.instance.CompletePauseEnum == CompletePauseEnum.Unity)
         {
             Debug.Log("Unity showing");
             SoundManager.instance.CompletePauseEnum = CompletePauseEnum.Hayzap;
@@ -412,7 +412,7 @@ public class GameplayManager : MonoBehaviour
 
         // Fail ads use their own rotation state, failEnum, and try Heyzap first instead of Unity
         // Ads.
-        if (HZInterstitialAd.IsAvailable() || SoundManager.instance.failEnum == default(FailEnum))
+        if (HZInterstitialAd.IsAvailable() || SoundManager.instance.failEnum == FailEnum.Hayzap)
         {
             Debug.Log("Heyzap showing");
             SoundManager.instance.failEnum = FailEnum.Unity;
@@ -467,11 +467,9 @@ public class GameplayManager : MonoBehaviour
 
         if (!scoreCounted)
         {
-            int roundOff = 0;
             // levelTimeElapsed is the seconds taken, so faster finishes pay more. For example,
             // after 20 s the payout is 500 - 20 = 480. The cast truncates toward zero.
-            roundOff = (int)(500 - levelTimeElapsed);
-            score = roundOff;
+            score = (int)(500 - levelTimeElapsed);
             scoreText.text = "CASH EARNED : $ " + score.ToString();
 
             // Adds to a running total. PlayerPrefs.GetFloat returns 0 if TotalMoney has never been

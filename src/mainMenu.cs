@@ -92,7 +92,7 @@ public class mainMenu : MonoBehaviour {
         // selectedCars[0] whatever was picked before.
         PlayerPrefs.SetInt("SelectedCar", 0);
         currentIndex = PlayerPrefs.GetInt("SelectedCar");
-        GameObject CarActiveYet = Instantiate(selectedCars[currentIndex], instantiationPoint.position, instantiationPoint.rotation);
+        Instantiate(selectedCars[currentIndex], instantiationPoint.position, instantiationPoint.rotation);
 
         Time.timeScale = 1f;
 
